@@ -931,6 +931,7 @@ public class Levels : MonoBehaviour
             if (isPCControllers)
             {
                 player.GetComponent<Player>().isPause = true;
+                player.GetComponent<Player>().allPcControllerFalse();
                 playerMouseLook.enabled = false;
             }
             isPause = true;
@@ -939,13 +940,16 @@ public class Levels : MonoBehaviour
 
 
     /// <summary>
-    /// Waits DisableTime seconds of scaled time. If Pause() resumes before that, this coroutine
-    /// still runs and sets timeScale to 0, because it is not stopped.
+    /// Waits DisableTime seconds of scaled time, then freezes time only if the level is still
+    /// paused, so a resume before then leaves time running.
     /// </summary>
     IEnumerator DisableTimeScale()
     {
         yield return new WaitForSeconds(DisableTime);
-        Time.timeScale = 0;
+        if (isPause)
+        {
+            Time.timeScale = 0;
+        }
         StopCoroutine(DisableTimeScale());
     }
 
@@ -1023,8 +1027,8 @@ public class Levels : MonoBehaviour
 
     /// <summary>
     /// Spawns the next policeRef entry only while WaitForDiePolice is true. The flag is cleared
-    /// here and never set again in this class, so at most one spawn happens unless the flag is
-    /// reset from outside. iAmLast is not read.
+    /// here; Police.RemoveMe sets it again before each call, so each death brings in one officer
+    /// until policeRef runs out. iAmLast is not read.
     /// </summary>
     public void PoliceDie(bool iAmLast)
     {

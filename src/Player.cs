@@ -639,6 +639,10 @@ public class Player : MonoBehaviour
     }
     public void ResetAllVariable()
     {
+        allPcControllerFalse();
+        playerState = PlayerState.IDLE;
+        deltaX = 0;
+        deltaY = 0;
     }
 
     /// <summary>

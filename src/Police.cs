@@ -274,12 +274,14 @@ public class Police : MonoBehaviour
         StopCoroutine(onTrun());
     }
     /// <summary>
-    /// Waits 3 s so the death animation can play, then tells Levels before the object is removed.
+    /// Waits 3 s so the death animation can play, then tells Levels, which brings in the next
+    /// officer, before the object is removed.
     /// </summary>
     IEnumerator RemoveMe()
     {
         yield return new WaitForSeconds(3.0f);
         levelObjectives.GetComponent<Levels>().WaitForDiePolice = true;
+        levelObjectives.GetComponent<Levels>().PoliceDie(iAmLast);
         Destroy(this.gameObject);
     }
 
