@@ -2,6 +2,7 @@
 // standard input one command a line.
 //   dotnet run --project example -- N [pc]     level N (1 to 5); pc for keyboard and mouse controls
 // Commands: key K | keyup K | mouse N | mouseup N | look DX DY | stick X Y | tap NAME | down NAME | up NAME | wait S
+//           | show NAME
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -72,6 +73,10 @@ public static class Program
                 if (w.Length < 2) return false;
                 bool answered = w[0] == "tap" ? scene.Tap(w[1]) : scene.Press(w[1], w[0] == "down");
                 if (!answered) Console.WriteLine("(" + w[1] + " does not answer)");
+                return true;
+            case "show":
+                if (w.Length < 2) return false;
+                foreach (string line in Scene.Show(w[1])) Console.WriteLine(line);
                 return true;
             case "wait":
                 if (w.Length < 2) return false;

@@ -145,8 +145,8 @@ public class Scene
     {
         GameObject o = Make(name, null, x, z);
         var l = With<lightChange>(o);
-        l.light1 = Make(name + "Light1", o.transform);
-        l.light2 = Make(name + "Light2", o.transform);
+        l.light1 = Make(name + "Light1", o.transform, x, z);
+        l.light2 = Make(name + "Light2", o.transform, x, z);
         o.SetActive(active);
         return l;
     }
@@ -314,7 +314,8 @@ public class Scene
             levels.Target = new[] {
                 Target("Bank", 0, 10, true, true, 3, 0, 10),
                 Target("Hideout", 0, -40, true, false, 3, 0, -40),
-                Target("Garage", 0, 60, false, false, 8, 0, 60) };
+                Target("Garage", 0, 60, false, false, 8, 0, 60),
+                Target("Safehouse", 0, 90, false, false, 8, 0, 90) };
             levels.partner1 = Make("Partner1", null, 2, 8);
             levels.partner2 = Make("Partner2", null, -2, 8);
             foreach (GameObject partner in new[] { levels.partner1, levels.partner2 })
@@ -409,7 +410,7 @@ public class Scene
         }
     }
 
-    /// <summary>One line of what the screen shows.</summary>
+    /// <summary>One line of what the screen shows, then the officers, the health bars and the saved prefs.</summary>
     public string Status()
     {
         var shown = new List<string>();
@@ -417,9 +418,29 @@ public class Scene
         string screens = (levels.isPause ? " pause" : "")
             + (levels.MissionComplete.GetComponent<Animator>().GetBool("PauseFarword") ? " complete" : "")
             + (levels.MissionFailed.GetComponent<Animator>().GetBool("PauseFarword") ? " failed" : "");
-        return string.Format("level {0} {1} | timer {2} | objective \"{3}\" | health {4} | bullets {5} | player {6} car {7} {8} | screens:{9} | buttons: {10}",
-            level, levels.levelObjectivsState, levels.txtTimer.text, levels.txtObjective.text, player.HealthPercentTxt.text,
+        var officers = new List<string>();
+        foreach (Police p in police)
+            if (p.gameObject.activeInHierarchy) officers.Add(p.name + " " + p.transform.position + " health " + p.health);
+        int bars = 0;
+        foreach (Image bar in player.HealthImage) if (bar.enabled) bars++;
+        var saved = new List<string>();
+        foreach (var pref in PlayerPrefs.values) saved.Add(pref.Key + "=" + pref.Value);
+        return string.Format("level {0} {1} | timer {2} | objective \"{3}\" | health {4} | health bars {5} | bullets {6} | player {7} car {8} {9} | screens:{10} | buttons: {11} | police: {12} | saved: {13}",
+            level, levels.levelObjectivsState, levels.txtTimer.text, levels.txtObjective.text, player.HealthPercentTxt.text, bars,
             weapons.txtBullet.text, player.transform.position, car.position, levels.isInCar ? "in car" : "on foot",
-            screens == "" ? " none" : screens, string.Join(" ", shown));
+            screens == "" ? " none" : screens, string.Join(" ", shown),
+            officers.Count == 0 ? "none" : string.Join(", ", officers), saved.Count == 0 ? "none" : string.Join(" ", saved));
+    }
+
+    /// <summary>One line for each object of that name: active or not, its position and its yaw in whole degrees.</summary>
+    public static List<string> Show(string name)
+    {
+        var lines = new List<string>();
+        foreach (GameObject o in Engine.Objects)
+            if (o.name == name)
+                lines.Add(string.Format("{0} {1} {2} facing {3}", name, o.activeInHierarchy ? "active" : "inactive",
+                    o.transform.position, Math.Round(o.transform.eulerAngles.y) % 360));
+        if (lines.Count == 0) lines.Add("(no object named " + name + ")");
+        return lines;
     }
 }

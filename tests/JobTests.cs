@@ -84,16 +84,21 @@ public class JobTests
         Assert.InRange(s.player.transform.position.z, 4.5f, 5.2f);
         H.Key(KeyCode.W, false);
         H.Key(KeyCode.Space, true);
+        Assert.Equal(0, s.player.transform.position.y);
         H.Key(KeyCode.Space, false);
-        Assert.Equal(5, s.player.GetComponent<Rigidbody>().velocity.y);
-        s.player.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        H.Wait(0.3f);
+        Assert.InRange(s.player.transform.position.y, 1, 1.3f);
+        H.Wait(1);
+        Assert.Equal(0, s.player.transform.position.y);
         H.Key(KeyCode.Space, true);
         H.Key(KeyCode.Space, false);
-        Assert.Equal(0, s.player.GetComponent<Rigidbody>().velocity.y);
-        H.Wait(1.5f);
+        H.Wait(0.1f);
+        Assert.Equal(0, s.player.transform.position.y);
+        H.Wait(0.1f);
         H.Key(KeyCode.Space, true);
         H.Key(KeyCode.Space, false);
-        Assert.Equal(5, s.player.GetComponent<Rigidbody>().velocity.y);
+        H.Wait(0.1f);
+        Assert.True(s.player.transform.position.y > 0.3f);
     }
 
     [Fact]
@@ -250,6 +255,7 @@ public class JobTests
         s.Tap("Car");
         H.Drive(s, 2, "UIobjective");
         Assert.True(H.Screen(s.levels.MissionComplete));
+        Assert.False(H.Logged("Exception"));
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for the game engine's built-in components and services (UnityEngine): animator parameters without a
-// state machine, sound that plays nothing, sphere colliders and rays, logging, prefs kept in memory, scene loads
-// handed to the host. Only the members that the game's scripts call.
+// state machine, sound that plays nothing, bodies that move by their velocity and fall to the ground at y 0,
+// sphere colliders and rays, logging, prefs kept in memory, scene loads handed to the host. Only the members that the game's scripts call.
 using System;
 using System.Collections.Generic;
 
@@ -63,6 +63,24 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public RigidbodyConstraints constraints;
+
+        /// <summary>One fixed step of its velocity, with gravity while above the ground at y 0 or rising; it
+        /// stops falling at y 0, and an axis that the constraints freeze does not move.</summary>
+        internal void Move()
+        {
+            Vector3 p = transform.position;
+            if (p.y > 0f || velocity.y > 0f) velocity.y -= 9.81f * Time.deltaTime;
+            Vector3 d = velocity * Time.deltaTime;
+            if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) d.x = 0f;
+            if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) d.y = 0f;
+            if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) d.z = 0f;
+            if (d.y < 0f && p.y + d.y <= 0f)
+            {
+                d.y = -p.y;
+                velocity.y = 0f;
+            }
+            if (d.sqrMagnitude > 0f) transform.position = p + d;
+        }
     }
 
     /// <summary>Each collider is a sphere of radius around its object.</summary>
@@ -123,7 +141,8 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        internal static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+        /// <summary>The saved prefs, in the order they were first saved.</summary>
+        public static readonly OrderedDictionary<string, int> values = new OrderedDictionary<string, int>();
         public static void SetInt(string key, int value) => values[key] = value;
         public static int GetInt(string key) => values.TryGetValue(key, out int value) ? value : 0;
     }
