@@ -33,6 +33,16 @@ static class H
 
     public static bool Screen(Transform screen) => screen.GetComponent<Animator>().GetBool("PauseFarword");
 
+    /// <summary>Each round, every active officer dies and the 3 s pass until the next one comes.</summary>
+    public static void KillPolice(Scene s, int rounds)
+    {
+        for (int i = 0; i < rounds; i++)
+        {
+            foreach (Police p in s.police) if (p.gameObject.activeInHierarchy) p.health = 0;
+            Wait(3.2f);
+        }
+    }
+
     /// <summary>Walks up to target i and taps its action button.</summary>
     public static void Reach(Scene s, int i, string button = "Objective")
     {

@@ -243,11 +243,7 @@ public class JobTests
         H.Wait(3);
         Assert.True(s.policeThere.activeSelf && s.hud.activeSelf);
         Assert.False(s.player.isCutScene);
-        for (int i = 0; i < 4; i++)
-        {
-            foreach (Police p in s.police) if (p.gameObject.activeInHierarchy) p.health = 0;
-            H.Wait(3.2f);
-        }
+        H.KillPolice(s, 4);
         Assert.Equal(Levels.LevelObjectivsState.OBJECTIVE2, s.levels.levelObjectivsState);
         Assert.True(s.levels.partner1.activeSelf && H.Shows(s, "Car"));
         Assert.False(s.levels.partner1.GetComponent<Partner>().rob);
@@ -302,11 +298,7 @@ public class JobTests
     public void Level5ClearThePoliceThenDrive()
     {
         Scene s = H.Load(5);
-        for (int i = 0; i < 2; i++)
-        {
-            foreach (Police p in s.police) if (p.gameObject.activeInHierarchy) p.health = 0;
-            H.Wait(3.2f);
-        }
+        H.KillPolice(s, 2);
         Assert.Equal(Levels.LevelObjectivsState.OBJECTIVE1, s.levels.levelObjectivsState);
         Assert.True(H.Shows(s, "Car") && s.levels.Target[1].gameObject.activeSelf);
         s.Tap("Car");

@@ -1,6 +1,7 @@
 // Stand-in for the game engine's built-in components and services (UnityEngine): animator parameters without a
 // state machine, sound that plays nothing, bodies that move by their velocity and fall to the ground at y 0,
-// sphere colliders and rays, logging, prefs kept in memory, scene loads handed to the host. Only the members that the game's scripts call.
+// sphere colliders and rays, logging, prefs kept in memory, scene loads handed to the host. Only the members that
+// the game's scripts call.
 using System;
 using System.Collections.Generic;
 
