@@ -134,7 +134,10 @@ public class Player : MonoBehaviour
                         {
                             transform.Translate(0, 0, Speed / fpsPlayerSpeed, Space.Self);
                         }
-                        transform.Translate(0, 0, Speed / 50, Space.Self);
+                        else
+                        {
+                            transform.Translate(0, 0, Speed / 50, Space.Self);
+                        }
                     }
                     #endregion
                     #region UP RIGHT
@@ -329,7 +332,7 @@ public class Player : MonoBehaviour
                         }
                         else if (playerState == PlayerState.DOWN)
                         {
-                            // Speed is negative here, so the shared Translate calls in FixedUpdate
+                            // Speed is negative here, so the Translate calls in FixedUpdate
                             // move backwards. For example, -1 / 50 gives -0.02 per tick.
                             if (FpsEnable)
                             {
@@ -741,7 +744,11 @@ public class Player : MonoBehaviour
     public void GetHit()
     {
         // Health is only checked before the decrement. The hit that takes Health from 1 to 0 shows
-        // "0%", and the next hit kills.
+        // "0%", and the next hit kills. A dead player takes no more hits, so death runs once.
+        if (playerDie)
+        {
+            return;
+        }
         if (Health <= 0)
         {
             GetComponent<MouseLook>().enabled = false;
@@ -823,7 +830,7 @@ public class Player : MonoBehaviour
             StartCoroutine(backFromTrafficHit());
         }
         // Touching water kills at once, whatever the remaining health.
-        if (collision.collider.tag == "Water")
+        if (collision.collider.tag == "Water" && !playerDie)
         {
             playerDie = true;
             GetComponent<Animator>().SetTrigger(GetComponent<HashID>().HashId[4]);

@@ -80,6 +80,9 @@ public class Police : MonoBehaviour
     //Raycast to check anything between patrols hit
     public bool isAnythingBewteen;
 
+    // The shooting loop's current enumerator, so that death can stop it
+    IEnumerator shootRoutine;
+
     void Start()
     {
         //Getting and Controling the Navigation points of Police
@@ -105,7 +108,7 @@ public class Police : MonoBehaviour
         GetComponent<Animator>().SetBool(HashIDs[7], true);
 
         // Shoot Enemy 
-        StartCoroutine(GetShoot());
+        StartCoroutine(shootRoutine = GetShoot());
     }
 
 
@@ -115,7 +118,8 @@ public class Police : MonoBehaviour
         Vector3 direction = player.transform.position - transform.position;
         RaycastHit hit;
         // The ray only reaches as far as the radius of col's SphereCollider. Only colliders named
-        // exactly "Gangstar" or "Car1" count as the player.
+        // exactly "Gangstar" or "Car1" count as the player, and only on frames when the ray hits one.
+        insideRedius = false;
         if(Physics.Raycast(transform.position + transform.up , direction.normalized,out hit,col.GetComponent<SphereCollider>().radius)) //SpearCollider radius
         {
             if (hit.collider.name == "Gangstar" || hit.collider.name == "Car1" )
@@ -157,7 +161,7 @@ public class Police : MonoBehaviour
                 enemyState = EnemyState.ACTION;
                 navMeshAgent.SetDestination(player.position);
                 GetComponent<Animator>().SetBool(HashIDs[7], true);
-                StartCoroutine(GetShoot());
+                StartCoroutine(shootRoutine = GetShoot());
             }
             // Counts as arrived only when no path is still being computed, the agent is within
             // stopping distance, and it has no path left or has stopped moving.
@@ -253,7 +257,7 @@ public class Police : MonoBehaviour
                 audioSource.GetComponent<AudioSource>().PlayOneShot(dieSound, 1f);
                 dioSoundOnce = true;
             }
-            StopCoroutine(GetShoot());
+            StopCoroutine(shootRoutine);
             GetComponent<NavMeshAgent>().speed = 0;
             GetComponent<Animator>().SetTrigger(HashIDs[6]);
             StartCoroutine(RemoveMe());
@@ -303,8 +307,8 @@ public class Police : MonoBehaviour
 
             }
         }
-        // Starts itself again, so shooting keeps looping for as long as the object exists.
-        StartCoroutine(GetShoot());
+        // Starts itself again, so shooting keeps looping until death stops it.
+        StartCoroutine(shootRoutine = GetShoot());
     }
 
     IEnumerator EnemyGunSpark()

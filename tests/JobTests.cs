@@ -123,6 +123,10 @@ public class JobTests
         Assert.True(s.player.transform.position.magnitude > 2);
         Assert.True(s.Press("FpsUp", false));
         Assert.Equal(Player.PlayerState.IDLE, s.player.playerState);
+        Assert.True(s.Press("FpsDown", true));
+        H.Wait(1);
+        s.Press("FpsDown", false);
+        Assert.True(s.player.transform.position.magnitude < 0.2f);
         Assert.True(s.Tap("Aim"));
         H.Wait(0.1f);
         Assert.False(s.player.FpsEnable || s.player.GetComponent<MSPFpsme>().Active);
@@ -161,6 +165,12 @@ public class JobTests
         H.Wait(6);
         Assert.True(officer.insideRedius);
         Assert.True(s.player.Health < 100);
+        H.Place(s.player, -200, 0);
+        Engine.Frame();
+        int health = s.player.Health;
+        H.Wait(5);
+        Assert.False(officer.insideRedius);
+        Assert.Equal(health, s.player.Health);
         officer.health = 0;
         H.Wait(1);
         Assert.Equal(Police.EnemyState.DIE, officer.enemyState);
